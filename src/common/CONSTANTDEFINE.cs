@@ -1,0 +1,7 @@
+namespace Ixdetia.common
+{
+    class CONSTANTDEFINE
+    {
+        public delegate void SetUISomeInfo();
+    }
+}

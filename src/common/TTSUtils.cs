@@ -1,0 +1,17 @@
+using Ixdetia.bean;
+using System.Speech.Synthesis;
+
+namespace Ixdetia.common
+{
+    public class TTSUtils
+    {
+        public static void startSpeechSynthesizer(string speakText)
+        {
+        }
+
+        //弃用，会导致卡顿
+        private static void Speaker_SpeakCompleted(object sender, System.Speech.Synthesis.SpeakCompletedEventArgs e)
+        {
+        }
+    }
+}
