@@ -7,6 +7,8 @@ namespace Ixdetia.common
     {
         public static void startSpeechSynthesizer(string speakText)
         {
+            SpeechSynthesizer speaker = new SpeechSynthesizer();
+            speaker.SpeakAsync(speakText);
         }
 
         //弃用，会导致卡顿

@@ -679,20 +679,18 @@ namespace Ixdetia.dataGride
                 offset = 0;
                 currentPage = 0;
                 Label pageCurrent = (Label)form.Controls.Find("pageCurrent", true)[0];
-                // This label shows currentPage itself, which is zero-based, while modifyDGVData
-                // shows currentPage + 1, so it reads one lower until the next data load rewrites
-                // it.
-                pageCurrent.Text = currentPage + "";
+                // The label counts pages from 1, as modifyDGVData writes it.
+                pageCurrent.Text = (currentPage + 1) + "";
                 responseHandler.Invoke(url, urlRearParamLink, form);
                 actionFormatter.Invoke(dataGV.Rows);
             }
         }
         private void lastBtn_Click(object sender, EventArgs e)
         {
-            // With countPage 0 (no rows), lastPage is -1, which never equals currentPage, so the
-            // handler runs and offset becomes -limit.
+            // With countPage 0 (no rows), lastPage is -1, below currentPage 0: an empty list is
+            // its own last page.
             int lastPage = countPage - 1;
-            if (lastPage == currentPage)
+            if (lastPage <= currentPage)
             {
                 MessageBox.Show("已是末页");
                 return;
@@ -725,9 +723,8 @@ namespace Ixdetia.dataGride
         }
         private void nextBtn_Click(object sender, EventArgs e)
         {
-            // When countPage is 0 this compares against -1, so the check does not stop the click
-            // and currentPage moves to 1.
-            if (currentPage == countPage - 1)
+            // When countPage is 0 this compares against -1, so an empty list is the last page too.
+            if (currentPage >= countPage - 1)
             {
                 MessageBox.Show("已是最后一页");
                 return;

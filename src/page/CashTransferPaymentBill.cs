@@ -248,6 +248,8 @@ namespace Ixdetia.page
                     // The link must be replaced before refresh, which rebuilds the request from
                     // it.
                     ndgv.urlRearParamLink = text;
+                    // A new search starts at the first page.
+                    ndgv.offset = ndgv.currentPage = 0;
                     ndgv.refresh();
                 }; 
                 panel2.Controls.Add(queryButton);

@@ -96,6 +96,8 @@ namespace Ixdetia.page
                     // limited to this transfer's orders.
                     url += "&tradeNo=" + tradeNoTextBox.Text + "&memberPhone=" + memberPhoneTextBox.Text + "&cashtransferpaymentId=" + OrderId;
                     ndgv.urlRearParamLink = url;
+                    // A new search starts at the first page.
+                    ndgv.offset = ndgv.currentPage = 0;
                     ndgv.refresh();
                 };
                 containerPanel.Controls.Add(submitButton);

@@ -104,6 +104,8 @@ namespace Ixdetia.page
                     // store 5 gives "&storesId=5&strCommon=abc".
                     string urlRearParamLink = "&storesId=" + storiesId + "&strCommon=" + businessbox.Text;
                     ndgv.urlRearParamLink = urlRearParamLink;
+                    // A new search starts at the first page.
+                    ndgv.offset = ndgv.currentPage = 0;
                     ndgv.refresh();
                     asc.controllInitializeSize(this);
                 };

@@ -269,9 +269,9 @@ namespace Ixdetia.page
                             string imageUrl = sArray[i];
                             Label images2 = new Label();
                             images2.AutoSize = true;
-                            // Each link starts 5 pixels further right: the third one (i = 2)
-                            // starts at x = 85.
-                            images2.Location = new System.Drawing.Point(75+(5*i), 70);
+                            // Each link starts 50 pixels further right, so the links stand side
+                            // by side: the third one (i = 2) starts at x = 175.
+                            images2.Location = new System.Drawing.Point(75+(50*i), 70);
                             images2.Name = "images";
                             images2.Size = new System.Drawing.Size(0, 10);
                             images2.TabIndex = 17;

@@ -1,0 +1,28 @@
+/* Stand-in for a serial port's modem lines, preloaded (LD_PRELOAD) into the cashier with the
+ * virtual scale: a pty has no DTR/RTS, so Mono's SerialPort fails to open one with "Inappropriate
+ * ioctl for device". This ioctl lets TIOCMGET, TIOCMSET, TIOCMBIS and TIOCMBIC succeed where the
+ * real call fails with ENOTTY; every other call is the real one. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <errno.h>
+#include <stdarg.h>
+#include <sys/ioctl.h>
+
+int ioctl(int fd, unsigned long request, ...)
+{
+    static int (*real_ioctl)(int, unsigned long, void *);
+    va_list args;
+    va_start(args, request);
+    void *arg = va_arg(args, void *);
+    va_end(args);
+    if (!real_ioctl)
+        real_ioctl = (int (*)(int, unsigned long, void *))dlsym(RTLD_NEXT, "ioctl");
+    int result = real_ioctl(fd, request, arg);
+    if (result == -1 && errno == ENOTTY
+        && (request == TIOCMGET || request == TIOCMSET || request == TIOCMBIS || request == TIOCMBIC)) {
+        if (request == TIOCMGET)
+            *(int *)arg = 0;
+        return 0;
+    }
+    return result;
+}
