@@ -94,8 +94,10 @@ namespace Ixdetia.Tests
         }
 
         /// <summary>
-        /// Runs open, which shows a form of type T, modal or not; once that form is shown, runs
-        /// check on it inside its message loop and closes it.
+        /// Runs open, which shows a form of type T, modal or not; once that form is shown and its
+        /// grid, if it has one, is filled, runs check on it inside its message loop and closes it.
+        /// Waiting inside the tick could hold a request's wait dialog open, whose loop is the one
+        /// that ticks until the grid is filled.
         /// </summary>
         public static void Opens<T>(Action open, Action<T> check) where T : Form
         {
@@ -105,7 +107,7 @@ namespace Ixdetia.Tests
             timer.Tick += delegate
             {
                 T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
+                if (form == null || Find<DataGridView>(form)?.RowCount == 0)
                 {
                     return;
                 }

@@ -627,9 +627,9 @@ namespace Ixdetia.dataGride
                 if (i == e.RowIndex && dataGV.Columns[0].DataPropertyName.Equals("select"))
                 {
                     // EditedFormattedValue is read rather than Value so the state in the editor,
-                    // not yet committed, decides the toggle; the cast throws if column 0 is not a
-                    // tick box.
-                    if ((Boolean)dataGV.Rows[e.RowIndex].Cells[0].EditedFormattedValue == true)
+                    // not yet committed, decides the toggle. It may be the "true"/"false" text
+                    // that this class writes, so it is converted rather than cast.
+                    if (Convert.ToBoolean(dataGV.Rows[e.RowIndex].Cells[0].EditedFormattedValue) == true)
                     {
                         String select = dataGV.Rows[i].Cells[0].EditedFormattedValue.ToString();
                         dataGV.Rows[i].Cells[0].Value = "false";
