@@ -104,7 +104,9 @@ namespace Ixdetia.Tests
                     Ui.Opens<ImageShow>(() => Ui.Raise(links[1], "OnClick", EventArgs.Empty), picture =>
                     {
                         Assert.Same(form, picture.Owner);
-                        Assert.Equal(new System.Drawing.Size(160, 100), Ui.Find<PictureBox>(picture).Image.Size);
+                        System.Drawing.Bitmap image = (System.Drawing.Bitmap)Ui.Find<PictureBox>(picture).Image;
+                        Assert.Equal(new System.Drawing.Size(160, 100), image.Size);
+                        Assert.Equal(System.Drawing.Color.FromArgb(224, 224, 224).ToArgb(), image.GetPixel(2, 2).ToArgb());
                     });
                 });
                 details("RK0004", form => Assert.Equal(new[] { "图片1" }, form.Controls.Find("images", true).Select(link => link.Text)));

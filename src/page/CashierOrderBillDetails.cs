@@ -70,7 +70,7 @@ namespace Ixdetia.page
                     caption.Text = fields[i, 0];
                     Label value = new Label();
                     value.AutoSize = true;
-                    value.Location = new Point(86 + 220 * (i % 4), 10 + 30 * (i / 4));
+                    value.Location = new Point(106 + 220 * (i % 4), 10 + 30 * (i / 4));
                     value.Name = fields[i, 1];
                     value.Text = data.Cells[fields[i, 1]].Value + "";
                     PanelDJ.Controls.Add(value);
