@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Ixdetia.dataGride;
@@ -22,7 +24,7 @@ namespace Ixdetia.Tests
         }
 
         [Fact]
-        public void TickBoxesSelectAllOnHeaderClicksAndButtonColumnsCallTheScreen()
+        public void TickBoxesSelectAllButtonColumnsCallTheScreenAndRightClickCopiesACell()
         {
             Ui.Run(() =>
             {
@@ -50,6 +52,12 @@ namespace Ixdetia.Tests
                 HeaderClick(view, grid.getCellIndex("Delete"));
                 Assert.Equal(new[] { "乙" }, edited);
                 Assert.Equal(new[] { "甲" }, deleted);
+
+                // right click on a cell, then the menu item copies it
+                Ui.Raise(view, "OnCellMouseDown", new DataGridViewCellMouseEventArgs(1, 1, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)));
+                List<WeakReference> menus = (List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                menus.Select(menu => menu.Target).OfType<ContextMenuStrip>().Where(menu => menu.Visible).Single().Items[0].PerformClick();
+                Assert.Equal("乙", Clipboard.GetText());
             });
         }
     }
