@@ -45,6 +45,8 @@ namespace Ixdetia.Tests
                 Assert.Equal(new[] { "true", "true" }, Ui.Column(view, "select"));
                 HeaderClick(view, 0);
                 Assert.Equal(new[] { "false", "false" }, Ui.Column(view, "select"));
+                HeaderClick(view, grid.getCellIndex("name"));
+                Assert.Equal(new[] { "false", "false" }, Ui.Column(view, "select"));
 
                 Ui.Raise(view, "OnCellClick", new DataGridViewCellEventArgs(grid.getCellIndex("ViewEdit"), 1));
                 Assert.Equal(new[] { "false", "true" }, Ui.Column(view, "select"));
@@ -59,6 +61,14 @@ namespace Ixdetia.Tests
                 menus.Select(menu => menu.Target).OfType<ContextMenuStrip>().Where(menu => menu.Visible).Single().Items[0].PerformClick();
                 Assert.Equal("乙", Clipboard.GetText());
             });
+        }
+
+        [Fact]
+        public void CollapsibleSectionHoldsItsPanelsWhereverItStands()
+        {
+            Panel section = GeneralControlUtiles.getSSK(new Point(30, 40), new Size(300, 200), "明细", new Panel());
+            Assert.Equal(new Rectangle(30, 40, 300, 200), section.Bounds);
+            Assert.All(section.Controls.Cast<Control>(), panel => Assert.True(section.ClientRectangle.Contains(panel.Bounds), panel.Name + " " + panel.Bounds));
         }
     }
 }

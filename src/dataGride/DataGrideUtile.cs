@@ -363,6 +363,9 @@ namespace Ixdetia.dataGride
                     }
                     Point MousePosition = dataGV.PointToClient(Control.MousePosition);
                     ContextMenuStrip CMS = new ContextMenuStrip();
+                    // Each right click builds a new menu, so it is disposed once it has closed and
+                    // its item's click has run.
+                    CMS.Closed += delegate { dataGV.BeginInvoke((MethodInvoker)CMS.Dispose); };
 
                     CMS.Items.Add("复制单元格", null, (object obj, EventArgs ea) =>
                     {
@@ -584,10 +587,11 @@ namespace Ixdetia.dataGride
         private void dataGV_CellTopClick(object sender, DataGridViewCellEventArgs e)
         {
             //e未选中列的索引为-1
-            if (e.RowIndex == -1)
+            if (e.RowIndex == -1 && e.ColumnIndex == 0)
             {
-                // count alternates between 0 and 1, so each header click flips between ticking and
-                // clearing every row, whatever the rows currently show.
+                // count alternates between 0 and 1, so each click on the tick-box column's header
+                // flips between ticking and clearing every row, whatever the rows currently show.
+                // A click on any other header matches no row in the loop below and changes nothing.
                 if (count % 2 == 0)
                 {
                     count++;

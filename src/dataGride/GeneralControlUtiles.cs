@@ -174,7 +174,7 @@ namespace Ixdetia.dataGride
             button.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             button.ForeColor = System.Drawing.Color.White;
             button.Location = point;
-            button.Name = "QueryButton";
+            button.Name = Name;
             button.Size = size;
             button.TabIndex = 0;
             button.Text = "查询";
@@ -233,7 +233,8 @@ namespace Ixdetia.dataGride
             panel1.BackColor = System.Drawing.Color.White;
             panel1.AutoSize = true;
             panel1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            panel1.Location = new System.Drawing.Point(point.X, point.Y + 9);
+            // Inside panel5, which itself stands at point.
+            panel1.Location = new System.Drawing.Point(0, 9);
             panel1.Name = "panel1";
             panel1.Size = new System.Drawing.Size(size.Width, size.Height-20);
             panel1.TabIndex = 0;
@@ -245,7 +246,7 @@ namespace Ixdetia.dataGride
             panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             panel2.Controls.Add(panel4);
             panel2.Controls.Add(panel3);
-            panel2.Location = new System.Drawing.Point(point.X, point.Y+6);
+            panel2.Location = new System.Drawing.Point(0, 6);
             panel2.Name = "panel2";
             panel2.Size = new System.Drawing.Size(size.Width, 22);
             panel2.TabIndex = 0;
@@ -286,7 +287,8 @@ namespace Ixdetia.dataGride
             label2.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             label2.Size = new System.Drawing.Size(50, 22);
             label2.TabIndex = 0;
-            label2.Text = "  +";
+            // panel1 is shown at first, so the sign offers to fold it.
+            label2.Text = "  -";
             label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             bool isTempLabel2Click = true;
             label2.Click += (sender, e) =>
@@ -310,6 +312,8 @@ namespace Ixdetia.dataGride
             // 
             panel5.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
             panel5.Margin = new System.Windows.Forms.Padding(30, 0, 30, 0);
+            // Sized before panel1 and panel2 join it, so their anchors keep the widths set above.
+            panel5.Size = size;
             panel5.Controls.Add(panel2);
             panel5.Controls.Add(panel1);
             panel5.Location = point;
