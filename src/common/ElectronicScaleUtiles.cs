@@ -24,7 +24,8 @@ namespace Ixdetia.common
                 if (!"".Equals(weighValueUserWeight))
                 {
                     int length = weighValueUserWeight.Length;
-                    weighValueUserWeight = weighValueUserWeight.Substring(length - electronicScaleRThreshold - 2, electronicScaleRThreshold);
+                    // A partial frame, shorter than the threshold plus its CR LF, holds no reading yet.
+                    weighValueUserWeight = length < electronicScaleRThreshold + 2 ? "" : weighValueUserWeight.Substring(length - electronicScaleRThreshold - 2, electronicScaleRThreshold);
                 }
             }
             Console.WriteLine("秤读取数据:" + weighValueUserWeight);

@@ -33,12 +33,12 @@ namespace Ixdetia.common
             {
                 HttpClient httpClint = new HttpClient();
 
-                Uri uri = new Uri(SystemParameterSettings.Default.HttpUrl + urlStr);
-
-                Log4Net.Info(uri.ToString());
-
                 try
                 {
+                    Uri uri = new Uri(SystemParameterSettings.Default.HttpUrl + urlStr);
+
+                    Log4Net.Info(uri.ToString());
+
                     // The timeout is 10 minutes. A stalled server keeps the dialog open for up to
                     // that long before the error reply is built.
                     httpClint.Timeout = new TimeSpan(0, 0, 10, 0);
@@ -56,6 +56,7 @@ namespace Ixdetia.common
                 finally {
                     // This must run on every path, including a failed request. Otherwise
                     // ShowDialog never returns and the calling window stays blocked.
+                    httpClint.Dispose();
                     CloseForm();
                 }
             }, "正在执行操作...", false);
@@ -73,12 +74,12 @@ namespace Ixdetia.common
             {
                 HttpClient httpClint = new HttpClient();
 
-                Uri uri = new Uri(SystemParameterSettings.Default.HttpUrl + urlStr);
-
-                Log4Net.Info(uri.ToString());
-
                 try
                 {
+                    Uri uri = new Uri(SystemParameterSettings.Default.HttpUrl + urlStr);
+
+                    Log4Net.Info(uri.ToString());
+
                     httpClint.Timeout = new TimeSpan(0, 0, 10, 0);
 
                     HttpResponseMessage response = httpClint.GetAsync(uri).Result;
@@ -91,6 +92,7 @@ namespace Ixdetia.common
                 }
                 finally
                 {
+                    httpClint.Dispose();
                     CloseForm();
                 }
             }, text, false);
@@ -119,49 +121,54 @@ namespace Ixdetia.common
             {
                 data = "{\"code\":" + ResponseParam.responseIoException + ",\"msg\":\"网络连接异常，请检查网络或联系管理员!\"}";
             }
+            finally
+            {
+                httpClint.Dispose();
+            }
             return data;
         }
 
         /// <summary>
         /// A null contentType falls back to a UTF-8 form-urlencoded content type. The body is
-        /// always encoded as UTF-8, and a null paramUrlCoded throws before the try block.
+        /// always encoded as UTF-8; a null paramUrlCoded or a malformed address becomes the error
+        /// reply like any other failure.
         /// </summary>
         public static string postReques(string urlStr,string paramUrlCoded,string contentType, IWin32Window window)
         {
             string responseText = "";
             loading = new loading((obj, args) =>
             {
-                /*  创建HTTP请求  */
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(SystemParameterSettings.Default.HttpUrl + urlStr);
-
-                Log4Net.Info(SystemParameterSettings.Default.HttpUrl + urlStr + "/////////POST提交参数：" + paramUrlCoded);
-
-                /*  Post请求方式  */
-                request.Method = "POST";
-
-                /*  内容类型  */
-                if (contentType == null)
-                {
-                    request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
-
-                }
-                else {
-                    request.ContentType = contentType;
-                }
-                    
-
-                /*  将Post请求数据格式化并编码  */
-                byte[] postdatabytes = Encoding.UTF8.GetBytes(paramUrlCoded);
-
-                /*  设置Post数据长度  */
-                request.ContentLength = postdatabytes.Length;
-
                 StreamReader rs = null;
 
                 Stream reqstream = null;
 
                 try
                 {
+                    /*  创建HTTP请求  */
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(SystemParameterSettings.Default.HttpUrl + urlStr);
+
+                    Log4Net.Info(SystemParameterSettings.Default.HttpUrl + urlStr + "/////////POST提交参数：" + paramUrlCoded);
+
+                    /*  Post请求方式  */
+                    request.Method = "POST";
+
+                    /*  内容类型  */
+                    if (contentType == null)
+                    {
+                        request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
+
+                    }
+                    else {
+                        request.ContentType = contentType;
+                    }
+                    
+
+                    /*  将Post请求数据格式化并编码  */
+                    byte[] postdatabytes = Encoding.UTF8.GetBytes(paramUrlCoded);
+
+                    /*  设置Post数据长度  */
+                    request.ContentLength = postdatabytes.Length;
+
                     /*  输出Post数据  */
                     reqstream = request.GetRequestStream();
 
@@ -217,38 +224,38 @@ namespace Ixdetia.common
             string responseText = "";
             loading = new loading((obj, args) =>
             {
-                /*  创建HTTP请求  */
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(SystemParameterSettings.Default.HttpUrl + urlStr);
-
-                Log4Net.Info(SystemParameterSettings.Default.HttpUrl + urlStr + "/////////POST提交参数：" + paramUrlCoded);
-
-                /*  Post请求方式  */
-                request.Method = "POST";
-
-                /*  内容类型  */
-                if (contentType == null)
-                {
-                    request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
-
-                }
-                else
-                {
-                    request.ContentType = contentType;
-                }
-
-
-                /*  将Post请求数据格式化并编码  */
-                byte[] postdatabytes = Encoding.UTF8.GetBytes(paramUrlCoded);
-
-                /*  设置Post数据长度  */
-                request.ContentLength = postdatabytes.Length;
-
                 StreamReader rs = null;
 
                 Stream reqstream = null;
 
                 try
                 {
+                    /*  创建HTTP请求  */
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(SystemParameterSettings.Default.HttpUrl + urlStr);
+
+                    Log4Net.Info(SystemParameterSettings.Default.HttpUrl + urlStr + "/////////POST提交参数：" + paramUrlCoded);
+
+                    /*  Post请求方式  */
+                    request.Method = "POST";
+
+                    /*  内容类型  */
+                    if (contentType == null)
+                    {
+                        request.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
+
+                    }
+                    else
+                    {
+                        request.ContentType = contentType;
+                    }
+
+
+                    /*  将Post请求数据格式化并编码  */
+                    byte[] postdatabytes = Encoding.UTF8.GetBytes(paramUrlCoded);
+
+                    /*  设置Post数据长度  */
+                    request.ContentLength = postdatabytes.Length;
+
                     /*  输出Post数据  */
                     reqstream = request.GetRequestStream();
 
