@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
+using Ixdetia.common;
 using Ixdetia.configLog;
 using Ixdetia.constant;
 using Ixdetia.page;
@@ -76,7 +78,11 @@ namespace Ixdetia.Tests
                     index main = Scan("6901");
                     RedElectronicScale scale = main.OwnedForms.OfType<RedElectronicScale>().Single();
                     Assert.Equal("苹果", Ui.Find<Label>(scale, "goodsName").Text);
+                    // the timer ticks on a pool thread; the label changes on the form's own
+                    bool crossThread = true;
+                    Ui.Find<Label>(scale, "numberLable").TextChanged += (sender, e) => crossThread = ((Label)sender).InvokeRequired;
                     Label weight = Reading(scale, "numberLable", "001.250kg");
+                    Assert.False(crossThread);
                     Reading(scale, "tempNumberLabel", "10元");
 
                     Ui.Raise(scale, "OnKeyDown", new KeyEventArgs(Keys.Enter));
@@ -108,12 +114,46 @@ namespace Ixdetia.Tests
                         Ui.Raise(scale, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                         Assert.True(scale.IsDisposed);
                     }
+                    using (new Scale("012.000", 1))
+                    {
+                        index main = Scan("6902");
+                        RedElectronicScale scale = main.OwnedForms.OfType<RedElectronicScale>().Single();
+                        Reading(scale, "numberLable", "012.000Kg");
+                        Ui.Raise(scale, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                        Ui.Raise(scale, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                        Assert.Equal(new[] { "012.000" }, Ui.Column(Ui.Find<DataGridView>(main, "saleList"), "weight"));
+                    }
                 }
                 finally
                 {
                     SystemSettings.Default.SystemSetting_Type = 0;
                 }
             });
+        }
+
+        [Fact]
+        public void APartialFrameFromTheScaleIsNoReading()
+        {
+            string end = Path.Combine(Environment.CurrentDirectory, "COM2-end");
+            Process socat = Process.Start("socat", "pty,raw,echo=0,link=COM2 pty,raw,echo=0,link=" + end);
+            try
+            {
+                Ui.WaitFor(() => File.Exists("COM2") && File.Exists(end), "the port");
+                using (SerialPort port = new SerialPort("COM2"))
+                {
+                    port.Open();
+                    File.WriteAllText(end, "ST,GS,+0");
+                    Ui.WaitFor(() => port.BytesToRead == 8, "the partial frame");
+                    Assert.Equal("", ElectronicScaleUtiles.ReadCom(port, 16));
+                }
+            }
+            finally
+            {
+                Process.Start("kill", socat.Id.ToString()).WaitForExit();
+                socat.WaitForExit();
+                File.Delete("COM2");
+                File.Delete(end);
+            }
         }
 
         [Fact]

@@ -101,6 +101,11 @@ namespace Ixdetia.Tests
                     Label[] links = form.Controls.Find("images", true).Cast<Label>().OrderBy(link => link.Left).ToArray();
                     Assert.Equal(new[] { "图片1", "图片2" }, links.Select(link => link.Text));
                     Assert.True(links[0].Right <= links[1].Left);
+                    // each click downloads the picture again, more times than there are connections
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Ui.Opens<ImageShow>(() => Ui.Raise(links[0], "OnClick", EventArgs.Empty), picture => { });
+                    }
                     Ui.Opens<ImageShow>(() => Ui.Raise(links[1], "OnClick", EventArgs.Empty), picture =>
                     {
                         Assert.Same(form, picture.Owner);
@@ -109,6 +114,9 @@ namespace Ixdetia.Tests
                         Assert.Equal(System.Drawing.Color.FromArgb(224, 224, 224).ToArgb(), image.GetPixel(2, 2).ToArgb());
                     });
                 });
+                DataGridViewCell pictures = grid.Rows[Ui.Column(grid, "indent").IndexOf("RK0007")].Cells["putin_strageimage"];
+                pictures.Value = (pictures.Value + "").Replace("@", "@@") + "@";
+                details("RK0007", form => Assert.Equal(new[] { "图片1", "图片2" }, form.Controls.Find("images", true).Select(link => link.Text)));
                 details("RK0004", form => Assert.Equal(new[] { "图片1" }, form.Controls.Find("images", true).Select(link => link.Text)));
                 details("RK0012", form => Assert.Empty(form.Controls.Find("images", true)));
             });

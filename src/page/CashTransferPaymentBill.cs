@@ -244,7 +244,7 @@ namespace Ixdetia.page
                     // (all bills), 1 means unpaid and 2 means paid. The item order must stay in
                     // step with those codes. The link begins with "&" because the response handler
                     // appends it after the paging parameters.
-                    text = text + "&storesId=" + storiesId + "&createTimeBegin=" + start + "&createTimeEnd=" + end + "&tradeNo=" + textBox.Text + "&status=" + ((selectState.SelectedIndex == 0) ? "" : (selectState.SelectedIndex + "")) + "&order=desc";
+                    text = text + "&storesId=" + storiesId + "&createTimeBegin=" + start + "&createTimeEnd=" + end + "&tradeNo=" + Uri.EscapeDataString(textBox.Text) + "&status=" + ((selectState.SelectedIndex == 0) ? "" : (selectState.SelectedIndex + "")) + "&order=desc";
                     // The link must be replaced before refresh, which rebuilds the request from
                     // it.
                     ndgv.urlRearParamLink = text;
@@ -318,6 +318,7 @@ namespace Ixdetia.page
                     // dialog can show the bill's fields.
                     CashTransferPaymentOrderBill bill= new CashTransferPaymentOrderBill(ndgv.dataGV.Rows[e.RowIndex].Cells[idIndex].Value.ToString(),data);
                     bill.ShowDialog(this);
+                    bill.Dispose();
 
                        
                 }else if ("viceMoney".Equals(ndgv.dataGV.Columns[e.ColumnIndex].DataPropertyName)){
@@ -333,6 +334,7 @@ namespace Ixdetia.page
                     CashTransferPaymentMerchantsBill merchantsBill = new CashTransferPaymentMerchantsBill(ndgv.dataGV.Rows[e.RowIndex].Cells[idIndex].Value.ToString(), data);
 
                     merchantsBill.ShowDialog(this);
+                    merchantsBill.Dispose();
                 }
             });
             #endregion

@@ -94,7 +94,7 @@ namespace Ixdetia.page
                     // This replaces the whole trailing parameter string, so the transfer id has to
                     // be appended again here; otherwise a filtered query would no longer be
                     // limited to this transfer's orders.
-                    url += "&tradeNo=" + tradeNoTextBox.Text + "&memberPhone=" + memberPhoneTextBox.Text + "&cashtransferpaymentId=" + OrderId;
+                    url += "&tradeNo=" + Uri.EscapeDataString(tradeNoTextBox.Text) + "&memberPhone=" + Uri.EscapeDataString(memberPhoneTextBox.Text) + "&cashtransferpaymentId=" + OrderId;
                     ndgv.urlRearParamLink = url;
                     // A new search starts at the first page.
                     ndgv.offset = ndgv.currentPage = 0;
@@ -176,6 +176,7 @@ namespace Ixdetia.page
                     // opens modally over this form.
                     CashierOrderBillDetails cashierOrderBillDetails = new CashierOrderBillDetails(ndgv.dataGV.Rows[e.RowIndex].Cells[idIndex].Value.ToString(), dataGridViewRow);
                     cashierOrderBillDetails.ShowDialog(this);
+                    cashierOrderBillDetails.Dispose();
                 }
             };
         }

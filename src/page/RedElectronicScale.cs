@@ -124,16 +124,14 @@ namespace Ixdetia.page
                     {
                         // The price is rounded to 2 decimals, e.g. 8 × "000.550" = 4.4.
                         double priceSum = Math.Round(moneyPrice * Double.Parse(number),2);
-                        numberLable.Text = arr[2].Substring(1);
-                        tempNumberLabel.Text = priceSum.ToString() + "元";
+                        showReading(arr[2].Substring(1), priceSum.ToString() + "元");
 
                         numberCount = number;
                     }
                 }
                 else
                 {
-                    numberLable.Text = numberView;
-                    tempNumberLabel.Text = numberView;
+                    showReading(numberView, numberView);
                     numberCount = "0";
                 }
             }
@@ -148,19 +146,33 @@ namespace Ixdetia.page
                     if (!numberCount.Equals(number))
                     {
                         double priceSum = Math.Round(moneyPrice * Double.Parse(number), 2);
-                        numberLable.Text = number + "Kg";
-                        tempNumberLabel.Text = priceSum.ToString() + "元";
+                        showReading(number + "Kg", priceSum.ToString() + "元");
 
                         numberCount = number;
                     }
                 }
                 else
                 {
-                    numberLable.Text = numberView;
-                    tempNumberLabel.Text = numberView;
+                    showReading(numberView, numberView);
                     numberCount = "0";
                 }
             }
+        }
+
+        /// <summary>
+        /// The timer ticks on a pool thread, so the labels are set on the form's own thread. A
+        /// reading that arrives there after Enter stopped the timer leaves the frozen one shown.
+        /// </summary>
+        private void showReading(String number, String price)
+        {
+            BeginInvoke((MethodInvoker)delegate
+            {
+                if (aTimer != null)
+                {
+                    numberLable.Text = number;
+                    tempNumberLabel.Text = price;
+                }
+            });
         }
 
         private void RedElectronicScale_FormClosing(object sender, FormClosingEventArgs e)
@@ -187,9 +199,9 @@ namespace Ixdetia.page
                     }
                     else if (SystemSettings.Default.SystemSetting_Type == 1)
                     {
-                        // Drops the first two characters and the two-character "Kg" suffix that
-                        // was added when the weight was shown.
-                        indexForm.scanTextBoxTextContentJudge(numberLable.Text.Substring(2, numberLable.Text.Length - 4));
+                        // Drops the two-character "Kg" suffix that was added when the weight was
+                        // shown.
+                        indexForm.scanTextBoxTextContentJudge(numberLable.Text.Substring(0, numberLable.Text.Length - 2));
                     }
                     this.Close();
                     this.Dispose();

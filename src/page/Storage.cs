@@ -102,7 +102,7 @@ namespace Ixdetia.page
                 {
                     // Replaces the whole request tail, store filter included. Search text abc with
                     // store 5 gives "&storesId=5&strCommon=abc".
-                    string urlRearParamLink = "&storesId=" + storiesId + "&strCommon=" + businessbox.Text;
+                    string urlRearParamLink = "&storesId=" + storiesId + "&strCommon=" + Uri.EscapeDataString(businessbox.Text);
                     ndgv.urlRearParamLink = urlRearParamLink;
                     // A new search starts at the first page.
                     ndgv.offset = ndgv.currentPage = 0;
@@ -196,6 +196,7 @@ namespace Ixdetia.page
                             dataGridViewRow
                             );
                         SD.ShowDialog(this);
+                        SD.Dispose();
                     }
                 }
                 

@@ -236,7 +236,7 @@ namespace Ixdetia.page
                 PanelDJ.Controls.Add(label0);
              
                 // Image field rules: empty text adds no links. Text without "@" is one URL.
-                // Otherwise it is split on "@" into one link per piece, empty pieces included.
+                // Otherwise it is split on "@" into one link per piece, empty pieces left out.
                 string imagesStr = data.Cells[9].Value + "";
                 if (imagesStr.Length>0)
                 {
@@ -253,15 +253,19 @@ namespace Ixdetia.page
                         images2.Click += delegate (object sender, EventArgs e)
                         {
                             // The image is downloaded again on every click, synchronously on the
-                            // UI thread. Owner keeps the viewer tied to this form.
-                            ImageShow ISF = new ImageShow(Image.FromStream(WebRequest.Create(imagesStr).GetResponse().GetResponseStream()));
-                            ISF.Owner = this;
-                            ISF.Show();
+                            // UI thread, and the response is closed once the viewer holds its
+                            // copy. Owner keeps the viewer tied to this form.
+                            using (WebResponse response = WebRequest.Create(imagesStr).GetResponse())
+                            {
+                                ImageShow ISF = new ImageShow(Image.FromStream(response.GetResponseStream()));
+                                ISF.Owner = this;
+                                ISF.Show();
+                            }
                         };
                         PanelDJ.Controls.Add(images2);
                     }else
                     {
-                        string[] sArray = imagesStr.Split('@');
+                        string[] sArray = imagesStr.Split(new char[] { '@' }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < sArray.Length; i++) {
                             // Copied into a loop-local so each click handler captures its own URL.
                             // Capturing the shared loop variable i would leave every handler with
@@ -279,9 +283,12 @@ namespace Ixdetia.page
                             images2.ForeColor = System.Drawing.Color.Blue;
                             images2.Click += delegate (object sender, EventArgs e)
                             {
-                                ImageShow ISF = new ImageShow(Image.FromStream(WebRequest.Create(imageUrl).GetResponse().GetResponseStream()));
-                                ISF.Owner = this;
-                                ISF.Show();
+                                using (WebResponse response = WebRequest.Create(imageUrl).GetResponse())
+                                {
+                                    ImageShow ISF = new ImageShow(Image.FromStream(response.GetResponseStream()));
+                                    ISF.Owner = this;
+                                    ISF.Show();
+                                }
                             };
                             PanelDJ.Controls.Add(images2);
                         }
