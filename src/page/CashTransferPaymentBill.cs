@@ -268,7 +268,7 @@ namespace Ixdetia.page
                 ListOrderDetails pageSP = JsonConvert.DeserializeObject<ListOrderDetails>(responseStr);
                 // On any code other than 200 the server message is shown and the grid keeps its
                 // previous rows.
-                if (pageSP.code == 200)
+                if (pageSP.code == ResponseParam.responSesucceed)
                 {
                     ndgv.modifyDGVData(pageSP.rows, pageSP.total);
                 }

@@ -307,7 +307,7 @@ namespace Ixdetia.page
                 String responseStr = RequestUtiles.getReques(url + urlRearParamLink, form);
                 ListDataPageJson pageSP = JsonConvert.DeserializeObject<ListDataPageJson>(responseStr);
                 // Any code other than 200 shows the server message and leaves the grid as it was.
-                if (pageSP.code == 200)
+                if (pageSP.code == ResponseParam.responSesucceed)
                 {
                     ndgv.modifyDGVData(pageSP.data, pageSP.total);
                 }

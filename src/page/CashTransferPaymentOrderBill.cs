@@ -116,7 +116,7 @@ namespace Ixdetia.page
                 ListOrderDetails listOrderDetails = (ListOrderDetails)Newtonsoft.Json.JsonConvert.DeserializeObject<ListOrderDetails>(stockInGoodList);
                 // On any code other than 200, only the message is shown and the grid keeps its
                 // previous rows.
-                if (listOrderDetails.code == 200)
+                if (listOrderDetails.code == ResponseParam.responSesucceed)
                 {
                     ndgv.modifyDGVData(listOrderDetails.rows, listOrderDetails.total);
                 }

@@ -149,7 +149,7 @@ namespace Ixdetia.page
                 ListOrderDetails statusType = JsonConvert.DeserializeObject<ListOrderDetails>(str);
                 // Only code 200 refreshes the grid. Any other code shows msg and leaves the
                 // current rows in place.
-                if (statusType.code == 200)
+                if (statusType.code == ResponseParam.responSesucceed)
                 {
                     ndgv.modifyDGVData(statusType.rows, statusType.total);
                 }
