@@ -102,7 +102,7 @@ namespace Ixdetia.dataGride
             textBoxInfo.Width = size.Width/2 - 10;
             textBoxInfo.SizeChanged += (sender, e) =>
             {
-                textBoxInfo.Font = new System.Drawing.Font("宋体", (float)Math.Floor((Convert.ToDouble((textBoxInfo.Width)/10 ))), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+                textBoxInfo.Font = new System.Drawing.Font("宋体", textBoxInfo.Width / 10, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             };
             splitContainer = getLabelPanel(point, size, Name, Text, textBoxInfo, true);
             return splitContainer;

@@ -164,7 +164,7 @@ namespace Ixdetia.page
                 textBox.SizeChanged += delegate (object sender, EventArgs e) {
                     // Font size follows half the parent's height. The int division already floors,
                     // so a 23-pixel parent gives 11 points.
-                    textBox.Font = new Font("宋体", (float)(Math.Floor((double)(textBox.Parent.Height / 2))), FontStyle.Regular, GraphicsUnit.Point, 134);
+                    textBox.Font = new Font("宋体", textBox.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, 134);
                 };
                 panel2.Dock = DockStyle.Fill;
                 panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(10, 13), new Size(60, 22), "dads", "网付号", textBox, true));
@@ -186,7 +186,7 @@ namespace Ixdetia.page
                 selectState.TabIndex = 4;
                 selectState.SizeChanged += delegate (object sender, EventArgs e) {
                     // Same scaling one point smaller: a 24-pixel parent gives 11 points.
-                    selectState.Font = new Font("宋体", (float)(Math.Floor((double)(selectState.Parent.Height / 2 - 1))), FontStyle.Regular, GraphicsUnit.Point, 134);
+                    selectState.Font = new Font("宋体", selectState.Parent.Height / 2 - 1, FontStyle.Regular, GraphicsUnit.Point, 134);
                 };
                 panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(195, 13), new Size(60, 22), "dads", "支付状态", selectState, false));
                 Panel panel3 = new Panel();
@@ -214,7 +214,7 @@ namespace Ixdetia.page
                 beginDateTime.TabIndex = 4;
                 beginDateTime.SizeChanged += delegate(object sender, EventArgs e)
                 {
-                    beginDateTime.Font = new Font("宋体", (float)(Math.Floor((double)(beginDateTime.Parent.Height / 2))), FontStyle.Regular, GraphicsUnit.Point, 134);
+                    beginDateTime.Font = new Font("宋体", beginDateTime.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, 134);
                 };
                 endDateTime.Cursor = Cursors.Arrow;
                 endDateTime.Location = new Point(163, 0);
@@ -223,7 +223,7 @@ namespace Ixdetia.page
                 endDateTime.TabIndex = 5;
                 endDateTime.SizeChanged += delegate(object sender, EventArgs e)
                 {
-                    endDateTime.Font = new Font("宋体", (float)(Math.Floor((double)(endDateTime.Parent.Height / 2))), FontStyle.Regular, GraphicsUnit.Point, 134);
+                    endDateTime.Font = new Font("宋体", endDateTime.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, 134);
                 };
                 panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(380, 13), new Size(155, 22), "dzads", "日期范围", panel3, true));
                 // X comes from the form width at the time the top panel is built. It does not

@@ -70,7 +70,7 @@ namespace Ixdetia.page
                 {
                     // Font size is half the parent height in points. Integer division already
                     // truncates, so a height of 23 gives 11.
-                    tradeNoTextBox.Font = new Font("宋体", (float)Math.Floor((decimal)(((TextBox)sender).Parent.Height / 2)), FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+                    tradeNoTextBox.Font = new Font("宋体", tradeNoTextBox.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
                 };
                 TextBox memberPhoneTextBox = new TextBox();
                 memberPhoneTextBox.BorderStyle = BorderStyle.None;
@@ -79,7 +79,7 @@ namespace Ixdetia.page
                 memberPhoneTextBox.Name = "memberPhone";
                 memberPhoneTextBox.SizeChanged += (object sender, EventArgs e) =>
                 {
-                    memberPhoneTextBox.Font = new Font("宋体", (float)Math.Floor((decimal)(((TextBox)sender).Parent.Height / 2)), FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+                    memberPhoneTextBox.Font = new Font("宋体", memberPhoneTextBox.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
                 };
                 containerPanel.Dock = DockStyle.Fill;
                 //流水号

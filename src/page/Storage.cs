@@ -80,7 +80,7 @@ namespace Ixdetia.page
                 {
                     // Parent.Height is an int, so the division already truncates: a parent of 22
                     // or 23 pixels both give an 11 point font.
-                    businessbox.Font = new Font("宋体", (float)System.Math.Floor(Decimal.ToDouble(businessbox.Parent.Height / 2)), FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+                    businessbox.Font = new Font("宋体", businessbox.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
                 };
 
                 PanelStore.Dock = DockStyle.Fill;
