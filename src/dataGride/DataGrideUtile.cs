@@ -369,7 +369,6 @@ namespace Ixdetia.dataGride
 
                     CMS.Items.Add("复制单元格", null, (object obj, EventArgs ea) =>
                     {
-                        ToolStripMenuItem tsmi = (ToolStripMenuItem)obj;
                         // Concatenating with "" turns a null cell value into an empty string
                         // rather than throwing. The row and column indexes are captured when the
                         // menu is built.
@@ -561,7 +560,7 @@ namespace Ixdetia.dataGride
             if (e.ColumnIndex == colspan + 2 && e.RowIndex == -1)
             {
                 //首先确定画图的背景矩形区域  
-                Rectangle newRect = new Rectangle(e.CellBounds.Left - this.dataGV.Columns[e.ColumnIndex - 1].Width, e.CellBounds.Top, e.CellBounds.Width + this.dataGV.Columns[e.ColumnIndex - 1].Width, (int)e.CellBounds.Height);
+                Rectangle newRect = new Rectangle(e.CellBounds.Left - this.dataGV.Columns[e.ColumnIndex - 1].Width, e.CellBounds.Top, e.CellBounds.Width + this.dataGV.Columns[e.ColumnIndex - 1].Width, e.CellBounds.Height);
 
                 //画背景  
                 e.Graphics.FillRectangle(Brushes.Lavender, newRect);
@@ -602,7 +601,6 @@ namespace Ixdetia.dataGride
                         // that is, when addCheckBox was used.
                         if (dataGV.Columns[0].DataPropertyName.Equals("select"))
                         {
-                            String select = dataGV.Rows[i].Cells[0].EditedFormattedValue.ToString();
                             dataGV.Rows[i].Cells[0].Value = "true";
                             dataGV.Rows[i].Selected = true;//设置行变蓝
                         }
@@ -616,7 +614,6 @@ namespace Ixdetia.dataGride
                         dataGV.EndEdit();   //确认数据更改
                         if (dataGV.Columns[0].DataPropertyName.Equals("select"))
                         {
-                            String select = dataGV.Rows[i].Cells[0].EditedFormattedValue.ToString();
                             dataGV.Rows[i].Cells[0].Value = "false";
                             dataGV.Rows[i].Selected = false;
                         }
@@ -635,12 +632,10 @@ namespace Ixdetia.dataGride
                     // that this class writes, so it is converted rather than cast.
                     if (Convert.ToBoolean(dataGV.Rows[e.RowIndex].Cells[0].EditedFormattedValue) == true)
                     {
-                        String select = dataGV.Rows[i].Cells[0].EditedFormattedValue.ToString();
                         dataGV.Rows[i].Cells[0].Value = "false";
                     }
                     else
                     {
-                        String select = dataGV.Rows[i].Cells[0].EditedFormattedValue.ToString();
                         dataGV.Rows[i].Cells[0].Value = "true";
                     }
 

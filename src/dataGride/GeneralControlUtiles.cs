@@ -96,7 +96,6 @@ namespace Ixdetia.dataGride
 
         public static SplitContainer getLabelPanelTextBox(Point point, Size size, String Name, String Text)
         {
-            SplitContainer splitContainer = new SplitContainer();
             TextBox textBoxInfo = new TextBox();
             textBoxInfo.BorderStyle = System.Windows.Forms.BorderStyle.None;
             textBoxInfo.Width = size.Width/2 - 10;
@@ -104,8 +103,7 @@ namespace Ixdetia.dataGride
             {
                 textBoxInfo.Font = new System.Drawing.Font("宋体", textBoxInfo.Width / 10, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             };
-            splitContainer = getLabelPanel(point, size, Name, Text, textBoxInfo, true);
-            return splitContainer;
+            return getLabelPanel(point, size, Name, Text, textBoxInfo, true);
 
         }
 

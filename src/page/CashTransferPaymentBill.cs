@@ -231,23 +231,18 @@ namespace Ixdetia.page
                 Button queryButton = GeneralControlUtiles.getQueryButton(new Point(Width - 100, 40), new Size(72, 28));
                 queryButton.Click += delegate(object sender, EventArgs e)
                 {
-                    string text = "";
-                    DateTime value = beginDateTime.Value;
-                    string start = value.ToString("yyyy-MM-dd");
-                    value = endDateTime.Value;
+                    string start = beginDateTime.Value.ToString("yyyy-MM-dd");
                     // The end sent is the day after the one picked, so createTimeEnd lies past
                     // every time on the chosen end day. Picking the same day in both pickers sends
                     // a one-day span.
-                    value = value.AddDays(1.0);
-                    string end = value.ToString("yyyy-MM-dd");
+                    string end = endDateTime.Value.AddDays(1.0).ToString("yyyy-MM-dd");
                     // The combo index doubles as the server status code: 0 sends an empty status
                     // (all bills), 1 means unpaid and 2 means paid. The item order must stay in
                     // step with those codes. The link begins with "&" because the response handler
                     // appends it after the paging parameters.
-                    text = text + "&storesId=" + storiesId + "&createTimeBegin=" + start + "&createTimeEnd=" + end + "&tradeNo=" + Uri.EscapeDataString(textBox.Text) + "&status=" + ((selectState.SelectedIndex == 0) ? "" : (selectState.SelectedIndex + "")) + "&order=desc";
                     // The link must be replaced before refresh, which rebuilds the request from
                     // it.
-                    ndgv.urlRearParamLink = text;
+                    ndgv.urlRearParamLink = "&storesId=" + storiesId + "&createTimeBegin=" + start + "&createTimeEnd=" + end + "&tradeNo=" + Uri.EscapeDataString(textBox.Text) + "&status=" + ((selectState.SelectedIndex == 0) ? "" : (selectState.SelectedIndex + "")) + "&order=desc";
                     // A new search starts at the first page.
                     ndgv.offset = ndgv.currentPage = 0;
                     ndgv.refresh();

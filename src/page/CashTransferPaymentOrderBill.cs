@@ -24,12 +24,6 @@ namespace Ixdetia.page
 
         private void table()
         {
-            //操作人
-            String operatorUser = LoginUserParam.id;
-            String storesId = LoginUserParam.storesId;
-
-            Panel tP = new Panel();
-            CashTransferPaymentOrderBill tgv = this;
             // Keys are the field names that cells are looked up by. id and createTime are flagged
             // "false" but must stay in this map, because the click handler reads id and the
             // formatter reads createTime.
@@ -56,7 +50,7 @@ namespace Ixdetia.page
             };
             // The first load already carries the transfer id, so the grid starts scoped to this
             // transfer.
-            DataGrideUtile ndgv = new DataGrideUtile(tgv, dic, false, "/cashierCashTransferPayment/getCashTransferPaymentCashierOrderList", "&cashtransferpaymentId=" + OrderId, 100, Color.White);
+            DataGrideUtile ndgv = new DataGrideUtile(this, dic, false, "/cashierCashTransferPayment/getCashTransferPaymentCashierOrderList", "&cashtransferpaymentId=" + OrderId, 100, Color.White);
             //顶部菜单栏设计
             ndgv.topPanel += (Panel panel) =>
             {
@@ -90,12 +84,10 @@ namespace Ixdetia.page
                 Button submitButton = GeneralControlUtiles.getQueryButton(new Point(this.Width - 100, 30), new Size(72, 28));
                 submitButton.Click += (object sender, EventArgs e) =>
                 {
-                    String url = "";
                     // This replaces the whole trailing parameter string, so the transfer id has to
                     // be appended again here; otherwise a filtered query would no longer be
                     // limited to this transfer's orders.
-                    url += "&tradeNo=" + Uri.EscapeDataString(tradeNoTextBox.Text) + "&memberPhone=" + Uri.EscapeDataString(memberPhoneTextBox.Text) + "&cashtransferpaymentId=" + OrderId;
-                    ndgv.urlRearParamLink = url;
+                    ndgv.urlRearParamLink = "&tradeNo=" + Uri.EscapeDataString(tradeNoTextBox.Text) + "&memberPhone=" + Uri.EscapeDataString(memberPhoneTextBox.Text) + "&cashtransferpaymentId=" + OrderId;
                     // A new search starts at the first page.
                     ndgv.offset = ndgv.currentPage = 0;
                     ndgv.refresh();
@@ -113,7 +105,7 @@ namespace Ixdetia.page
                 // The trailing parameter string starts with "&", which is why it can follow offset
                 // directly.
                 String stockInGoodList = RequestUtiles.getReques(url + "?limit=" + ndgv.limit + "&offset=" + ndgv.offset + urlRearParamLink, form);
-                ListOrderDetails listOrderDetails = (ListOrderDetails)Newtonsoft.Json.JsonConvert.DeserializeObject<ListOrderDetails>(stockInGoodList);
+                ListOrderDetails listOrderDetails = Newtonsoft.Json.JsonConvert.DeserializeObject<ListOrderDetails>(stockInGoodList);
                 // On any code other than 200, only the message is shown and the grid keeps its
                 // previous rows.
                 if (listOrderDetails.code == ResponseParam.responSesucceed)

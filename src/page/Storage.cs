@@ -29,10 +29,8 @@ namespace Ixdetia.page
         /// </summary>
         private void table() {
            
-            string id = LoginUserParam.id;
             string storiesId = LoginUserParam.storesId;
 
-            Storage _this = this;
             // Columns marked "false" are not shown but must keep their place. StorageDetails reads
             // this row by fixed cell index, e.g. putin_strageimage at 9, stores at 10, verifier at
             // 14.
@@ -57,7 +55,7 @@ namespace Ixdetia.page
 
             DataGrideUtile ndgv
                 = new DataGrideUtile(
-                    _this,
+                    this,
                     heads,
                     false,
                     "/storage/query",

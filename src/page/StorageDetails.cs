@@ -58,7 +58,6 @@ namespace Ixdetia.page
             Label stores = new Label();
             Label employees = new Label();
            
-            StorageDetails _this = this;
             Dictionary<string, string[]> heads = new Dictionary<string, string[]> {
                 { "index", new string[]{"序号","true" } },
                 { "id", new string[]{ "id","false"} },
@@ -77,7 +76,7 @@ namespace Ixdetia.page
             // and offset. strCommon is sent empty, so item lines are not filtered by text.
             DataGrideUtile ndgv
                 = new DataGrideUtile(
-                    _this,
+                    this,
                     heads,
                     false,
                     "/storage/queryDetail",
