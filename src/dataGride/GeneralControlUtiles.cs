@@ -11,18 +11,18 @@ namespace Ixdetia.dataGride
          */
         public static GroupBox getGroupBox(DockStyle dock,Size size,String Name,String Text, Control control)
         {
-            GroupBox groupBoxMiddl = new GroupBox();
+            GroupBox groupBox = new GroupBox();
             
-            groupBoxMiddl.Dock = dock;
-            groupBoxMiddl.Location = new Point(0, 0);
-            groupBoxMiddl.Name = Name;
-            groupBoxMiddl.Size = size;
-            groupBoxMiddl.TabIndex = 0;
-            groupBoxMiddl.TabStop = false;
-            groupBoxMiddl.Text = Text;
-            groupBoxMiddl.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            groupBoxMiddl.Controls.Add(control);
-            return groupBoxMiddl;
+            groupBox.Dock = dock;
+            groupBox.Location = new Point(0, 0);
+            groupBox.Name = Name;
+            groupBox.Size = size;
+            groupBox.TabIndex = 0;
+            groupBox.TabStop = false;
+            groupBox.Text = Text;
+            groupBox.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            groupBox.Controls.Add(control);
+            return groupBox;
 
         }
 
@@ -33,18 +33,18 @@ namespace Ixdetia.dataGride
         public static SplitContainer getLabelPanel(Point point, String Name, String Text, Control control)
         {
             SplitContainer splitContainer1 = new SplitContainer();
-            Label labelAnnualSalary = new Label();
-            labelAnnualSalary.BackColor = System.Drawing.Color.FromArgb(0, 153, 203);
-            labelAnnualSalary.Dock = System.Windows.Forms.DockStyle.Fill;
-            labelAnnualSalary.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            labelAnnualSalary.ForeColor = System.Drawing.Color.White;
-            labelAnnualSalary.Location = new System.Drawing.Point(0, 0);
-            labelAnnualSalary.Name = Name;
-            labelAnnualSalary.Size = new System.Drawing.Size(66, 29);
-            labelAnnualSalary.TabIndex = 1;
-            labelAnnualSalary.Text = Text;
-            labelAnnualSalary.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            splitContainer1.Panel1.Controls.Add(labelAnnualSalary);
+            Label label = new Label();
+            label.BackColor = System.Drawing.Color.FromArgb(0, 153, 203);
+            label.Dock = System.Windows.Forms.DockStyle.Fill;
+            label.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            label.ForeColor = System.Drawing.Color.White;
+            label.Location = new System.Drawing.Point(0, 0);
+            label.Name = Name;
+            label.Size = new System.Drawing.Size(66, 29);
+            label.TabIndex = 1;
+            label.Text = Text;
+            label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            splitContainer1.Panel1.Controls.Add(label);
             splitContainer1.Location = point;
             splitContainer1.Size = new System.Drawing.Size(212, 29);
             splitContainer1.SplitterDistance = 66;
@@ -62,18 +62,18 @@ namespace Ixdetia.dataGride
         public static SplitContainer getLabelPanel(Point point,Size size, String Name, String Text, Control control,bool showFixedSingle)
         {
             SplitContainer splitContainer1 = new SplitContainer();
-            Label labelAnnualSalary = new Label();
-            labelAnnualSalary.BackColor = System.Drawing.Color.FromArgb(0, 153, 203);
-            labelAnnualSalary.Dock = System.Windows.Forms.DockStyle.Fill;
-            labelAnnualSalary.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            labelAnnualSalary.ForeColor = System.Drawing.Color.White;
-            labelAnnualSalary.Location = point;
-            labelAnnualSalary.Name = Name;
-            labelAnnualSalary.Size = new System.Drawing.Size(size.Width, size.Height);
-            labelAnnualSalary.TabIndex = 1;
-            labelAnnualSalary.Text = Text;
-            labelAnnualSalary.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            splitContainer1.Panel1.Controls.Add(labelAnnualSalary);
+            Label label = new Label();
+            label.BackColor = System.Drawing.Color.FromArgb(0, 153, 203);
+            label.Dock = System.Windows.Forms.DockStyle.Fill;
+            label.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            label.ForeColor = System.Drawing.Color.White;
+            label.Location = point;
+            label.Name = Name;
+            label.Size = new System.Drawing.Size(size.Width, size.Height);
+            label.TabIndex = 1;
+            label.Text = Text;
+            label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            splitContainer1.Panel1.Controls.Add(label);
             splitContainer1.Location = point;
             splitContainer1.Size = new Size(size.Width * 3, size.Height);
             splitContainer1.SplitterDistance = size.Width;
@@ -113,18 +113,18 @@ namespace Ixdetia.dataGride
         public static SplitContainer getLabelPanel(Point point, Size size, Color color, String Name, String Text, Control control)
         {
             SplitContainer splitContainer1 = new SplitContainer();
-            Label labelAnnualSalary = new Label();
-            labelAnnualSalary.BackColor = color;
-            labelAnnualSalary.Dock = System.Windows.Forms.DockStyle.Fill;
-            labelAnnualSalary.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            labelAnnualSalary.ForeColor = System.Drawing.Color.White;
-            labelAnnualSalary.Location = point;
-            labelAnnualSalary.Name = Name;
-            labelAnnualSalary.Size = new System.Drawing.Size(size.Width,size.Height);
-            labelAnnualSalary.TabIndex = 1;
-            labelAnnualSalary.Text = Text;
-            labelAnnualSalary.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            splitContainer1.Panel1.Controls.Add(labelAnnualSalary);
+            Label label = new Label();
+            label.BackColor = color;
+            label.Dock = System.Windows.Forms.DockStyle.Fill;
+            label.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            label.ForeColor = System.Drawing.Color.White;
+            label.Location = point;
+            label.Name = Name;
+            label.Size = new System.Drawing.Size(size.Width,size.Height);
+            label.TabIndex = 1;
+            label.Text = Text;
+            label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            splitContainer1.Panel1.Controls.Add(label);
             splitContainer1.Location = point;
             splitContainer1.Size = new Size(size.Width*3, size.Height);
             splitContainer1.SplitterDistance = size.Width;
@@ -288,20 +288,20 @@ namespace Ixdetia.dataGride
             // panel1 is shown at first, so the sign offers to fold it.
             label2.Text = "  -";
             label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            bool isTempLabel2Click = true;
+            bool panel1Shown = true;
             label2.Click += (sender, e) =>
             {
-                if (isTempLabel2Click)
+                if (panel1Shown)
                 {
                     label2.Text = "  +";
                     panel1.Hide();
-                    isTempLabel2Click = false;
+                    panel1Shown = false;
                 }
                 else
                 {
                     label2.Text = "  -";
                     panel1.Show();
-                    isTempLabel2Click = true;
+                    panel1Shown = true;
                 }
                
             };
