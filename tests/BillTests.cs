@@ -94,7 +94,7 @@ namespace Ixdetia.Tests
                 DataGridView grid = OpenBills(out CashTransferPaymentBill bills);
                 Ui.Opens<CashTransferPaymentMerchantsBill>(() => Click(grid, "viceMoney", 0), merchants =>
                 {
-                    Assert.Equal(new[] { "WF0001", "已支付", "35.50" }, new[] { "unionPayno", "state" }.Select(name => Ui.Find<Label>(merchants, name).Text).Concat(new[] { merchants.Controls.Find("mainMoney", true)[2].Text }));
+                    Assert.Equal(new[] { "WF0001", "已支付", "35.50" }, new[] { "unionPayno", "state", "viceMoney" }.Select(name => Ui.Find<Label>(merchants, name).Text));
                     DataGridView lines = Ui.LoadedGrid(merchants);
                     Assert.Equal(new[] { "M1001", "M1002" }, Ui.Column(lines, "merchants"));
                     Assert.Equal(new[] { "一号店", "一号店" }, Ui.Column(lines, "storesName"));

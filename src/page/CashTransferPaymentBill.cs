@@ -167,7 +167,7 @@ namespace Ixdetia.page
                     textBox.Font = new Font("宋体", textBox.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, 134);
                 };
                 panel2.Dock = DockStyle.Fill;
-                panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(10, 13), new Size(60, 22), "dads", "网付号", textBox, true));
+                panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(10, 13), new Size(60, 22), "tradeNoLabel", "网付号", textBox, true));
                 ComboBox selectState = new ComboBox();
                 selectState.Dock = DockStyle.Bottom;
                 selectState.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -188,7 +188,7 @@ namespace Ixdetia.page
                     // Same scaling one point smaller: a 24-pixel parent gives 11 points.
                     selectState.Font = new Font("宋体", selectState.Parent.Height / 2 - 1, FontStyle.Regular, GraphicsUnit.Point, 134);
                 };
-                panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(195, 13), new Size(60, 22), "dads", "支付状态", selectState, false));
+                panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(195, 13), new Size(60, 22), "statusLabel", "支付状态", selectState, false));
                 Panel panel3 = new Panel();
                 Label label = new Label();
                 DateTimePicker beginDateTime = new DateTimePicker();
@@ -225,7 +225,7 @@ namespace Ixdetia.page
                 {
                     endDateTime.Font = new Font("宋体", endDateTime.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, 134);
                 };
-                panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(380, 13), new Size(155, 22), "dzads", "日期范围", panel3, true));
+                panel2.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(380, 13), new Size(155, 22), "dateRangeLabel", "日期范围", panel3, true));
                 // X comes from the form width at the time the top panel is built. It does not
                 // follow later widening except through the autosize rescale.
                 Button queryButton = GeneralControlUtiles.getQueryButton(new Point(Width - 100, 40), new Size(72, 28));
@@ -260,16 +260,16 @@ namespace Ixdetia.page
                 // limit and offset come from the grid's current page, and urlRearParamLink is the
                 // filter link.
                 String responseStr = RequestUtiles.getReques(url + "?limit=" + ndgv.limit + "&offset=" + ndgv.offset + urlRearParamLink, form);
-                ListOrderDetails pageSP = JsonConvert.DeserializeObject<ListOrderDetails>(responseStr);
+                ListOrderDetails listOrderDetails = JsonConvert.DeserializeObject<ListOrderDetails>(responseStr);
                 // On any code other than 200 the server message is shown and the grid keeps its
                 // previous rows.
-                if (pageSP.code == ResponseParam.responSesucceed)
+                if (listOrderDetails.code == ResponseParam.responSesucceed)
                 {
-                    ndgv.modifyDGVData(pageSP.rows, pageSP.total);
+                    ndgv.modifyDGVData(listOrderDetails.rows, listOrderDetails.total);
                 }
                 else
                 {
-                    MessageBox.Show(pageSP.msg);
+                    MessageBox.Show(listOrderDetails.msg);
                 }
             };
             #endregion
@@ -278,7 +278,7 @@ namespace Ixdetia.page
             ndgv.actionFormatter += delegate(DataGridViewRowCollection rows)
             {
                 int indexIndex = ndgv.getCellIndex("index");
-                int onuIndex = ndgv.getCellIndex("unionPayno");
+                int unionPaynoIndex = ndgv.getCellIndex("unionPayno");
                 int viceMoneyIndex = ndgv.getCellIndex("viceMoney");
                 int stateIndex = ndgv.getCellIndex("state");
                 for (int i = 0; i < rows.Count; i++)
@@ -286,7 +286,7 @@ namespace Ixdetia.page
                     // Numbering restarts at 1 for each batch of rows handed to the formatter.
                     rows[i].Cells[indexIndex].Value = i + 1;
                     // Blue marks the two columns the click handler opens dialogs for.
-                    rows[i].Cells[onuIndex].Style.ForeColor = Color.Blue;
+                    rows[i].Cells[unionPaynoIndex].Style.ForeColor = Color.Blue;
                     rows[i].Cells[viceMoneyIndex].Style.ForeColor = Color.Blue;
                     // Raw status "1" or "2" becomes text, and any other value, null included, is
                     // blanked. The merchants dialog copies this displayed text, not the raw code.

@@ -213,7 +213,7 @@ namespace Ixdetia.page
                 Label cashPaytoweb = new Label();
                 cashPaytoweb.AutoSize = true;
                 cashPaytoweb.Location = new Point(300, 40);
-                cashPaytoweb.Name = "mainMoney";
+                cashPaytoweb.Name = "cashPaytoweb";
                 cashPaytoweb.Size = new Size(0, 12);
                 cashPaytoweb.TabIndex = 14;
                 cashPaytoweb.Text = "" + data.Cells[3].Value;
@@ -243,7 +243,7 @@ namespace Ixdetia.page
                 Label viceMoney = new Label();
                 viceMoney.AutoSize = true;
                 viceMoney.Location = new Point(300, 70);
-                viceMoney.Name = "mainMoney";
+                viceMoney.Name = "viceMoney";
                 viceMoney.Size = new Size(0, 12);
                 viceMoney.TabIndex = 14;
                 viceMoney.Text = "" + data.Cells[7].Value;
@@ -305,15 +305,15 @@ namespace Ixdetia.page
                 // Plain request with no paging parameters. The reply carries its rows under data,
                 // unlike the main list, which reads rows.
                 String responseStr = RequestUtiles.getReques(url + urlRearParamLink, form);
-                ListDataPageJson pageSP = JsonConvert.DeserializeObject<ListDataPageJson>(responseStr);
+                ListDataPageJson listDataPageJson = JsonConvert.DeserializeObject<ListDataPageJson>(responseStr);
                 // Any code other than 200 shows the server message and leaves the grid as it was.
-                if (pageSP.code == ResponseParam.responSesucceed)
+                if (listDataPageJson.code == ResponseParam.responSesucceed)
                 {
-                    ndgv.modifyDGVData(pageSP.data, pageSP.total);
+                    ndgv.modifyDGVData(listDataPageJson.data, listDataPageJson.total);
                 }
                 else
                 {
-                    MessageBox.Show(pageSP.msg);
+                    MessageBox.Show(listDataPageJson.msg);
                 }
             };
             #endregion

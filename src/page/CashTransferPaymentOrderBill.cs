@@ -77,9 +77,9 @@ namespace Ixdetia.page
                 };
                 containerPanel.Dock = DockStyle.Fill;
                 //流水号
-                containerPanel.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(10, 13), new Size(60, 22), "dads", "流水号", tradeNoTextBox, true));
+                containerPanel.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(10, 13), new Size(60, 22), "tradeNoLabel", "流水号", tradeNoTextBox, true));
                 //手机号
-                containerPanel.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(195, 13), new Size(60, 22), "dads", "手机号", memberPhoneTextBox, true));
+                containerPanel.Controls.Add(GeneralControlUtiles.getLabelPanel(new Point(195, 13), new Size(60, 22), "memberPhoneLabel", "手机号", memberPhoneTextBox, true));
                 //按钮
                 Button submitButton = GeneralControlUtiles.getQueryButton(new Point(this.Width - 100, 30), new Size(72, 28));
                 submitButton.Click += (object sender, EventArgs e) =>
@@ -104,8 +104,8 @@ namespace Ixdetia.page
 
                 // The trailing parameter string starts with "&", which is why it can follow offset
                 // directly.
-                String stockInGoodList = RequestUtiles.getReques(url + "?limit=" + ndgv.limit + "&offset=" + ndgv.offset + urlRearParamLink, form);
-                ListOrderDetails listOrderDetails = Newtonsoft.Json.JsonConvert.DeserializeObject<ListOrderDetails>(stockInGoodList);
+                String responseStr = RequestUtiles.getReques(url + "?limit=" + ndgv.limit + "&offset=" + ndgv.offset + urlRearParamLink, form);
+                ListOrderDetails listOrderDetails = Newtonsoft.Json.JsonConvert.DeserializeObject<ListOrderDetails>(responseStr);
                 // On any code other than 200, only the message is shown and the grid keeps its
                 // previous rows.
                 if (listOrderDetails.code == ResponseParam.responSesucceed)
@@ -124,8 +124,8 @@ namespace Ixdetia.page
                 int index = ndgv.getCellIndex("index");
                 int orderTypeIndex = ndgv.getCellIndex("orderType");
                 int statusIndex = ndgv.getCellIndex("status");
-                int payMethodIndex0 = ndgv.getCellIndex("payMethod");
-                int createTimeIndex0 = ndgv.getCellIndex("createTime");
+                int payMethodIndex = ndgv.getCellIndex("payMethod");
+                int createTimeIndex = ndgv.getCellIndex("createTime");
                 int payTimeIndex = ndgv.getCellIndex("payTime");
                 int tradeNoIndex = ndgv.getCellIndex("tradeNo");
                 for (int i = 0; i < rows.Count; i++)
@@ -134,7 +134,7 @@ namespace Ixdetia.page
                     // text. If this runs after those lines, the parse fails. A null or non-numeric
                     // cell throws here.
                     int status = int.Parse(rows[i].Cells[statusIndex].Value.ToString());
-                    int payMethod = int.Parse(rows[i].Cells[payMethodIndex0].Value.ToString());
+                    int payMethod = int.Parse(rows[i].Cells[payMethodIndex].Value.ToString());
                     // Numbering is 1-based and restarts on each page of results.
                     rows[i].Cells[index].Value = (i + 1);
                     rows[i].Cells[tradeNoIndex].Style.ForeColor = Color.Blue;
@@ -145,11 +145,11 @@ namespace Ixdetia.page
                          (status == 2 ? "已支付，部分退单" :
                          (status == 3 ? "已支付，全部退单" : ""))));
                     // An unrecognised payment code shows as an empty cell.
-                    rows[i].Cells[payMethodIndex0].Value = (payMethod == 1001 ? "现金" : (payMethod == 1002 ? "银行卡" : (payMethod == 1003 ? "支付宝" : (payMethod == 1004 ? "微信" : (payMethod == 1005 ? "网上支付"
+                    rows[i].Cells[payMethodIndex].Value = (payMethod == 1001 ? "现金" : (payMethod == 1002 ? "银行卡" : (payMethod == 1003 ? "支付宝" : (payMethod == 1004 ? "微信" : (payMethod == 1005 ? "网上支付"
                     : (payMethod == 1006 ? "积分支付" : (payMethod == 1007 ? "小程序支付" : (payMethod == 1008 ? "余额支付" : ""))))))));
                     // When there is no pay time, the creation time is shown instead.
                     if (rows[i].Cells[payTimeIndex].Value == null)
-                        rows[i].Cells[payTimeIndex].Value = rows[i].Cells[createTimeIndex0].Value;
+                        rows[i].Cells[payTimeIndex].Value = rows[i].Cells[createTimeIndex].Value;
                 }
             };
             //DataGride表单单击事件
