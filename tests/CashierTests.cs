@@ -83,7 +83,7 @@ namespace Ixdetia.Tests
                     Ui.Find<Label>(scale, "numberLable").TextChanged += (sender, e) => crossThread = ((Label)sender).InvokeRequired;
                     Label weight = Reading(scale, "numberLable", "001.250kg");
                     Assert.False(crossThread);
-                    Reading(scale, "tempNumberLabel", "10元");
+                    Reading(scale, "priceLabel", "10元");
 
                     Ui.Raise(scale, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                     Assert.Equal(System.Drawing.Color.FromArgb(255, 85, 85), weight.ForeColor);
@@ -110,7 +110,7 @@ namespace Ixdetia.Tests
                     {
                         RedElectronicScale scale = Scan("6902").OwnedForms.OfType<RedElectronicScale>().Single();
                         Reading(scale, "numberLable", "000.550Kg");
-                        Reading(scale, "tempNumberLabel", "3.58元");
+                        Reading(scale, "priceLabel", "3.58元");
                         Ui.Raise(scale, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                         Assert.True(scale.IsDisposed);
                     }

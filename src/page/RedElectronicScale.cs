@@ -17,13 +17,13 @@ namespace Ixdetia.page
         private Panel panel2;
         private Label numberLable;
         private Panel panel3;
-        private Label tempNumberLabel;
+        private Label priceLabel;
         private SerialPort ElectronicScaleCOM;
         private System.Timers.Timer aTimer = null;
 
         private String numberView = "***.***";
 
-        private String numberCount = "0";
+        private String lastNumber = "0";
 
         private int keyTempCount = 0;
 
@@ -120,19 +120,19 @@ namespace Ixdetia.page
                     String number = arr[2].Substring(1, 7);
 
                     //比较和上次这次读取的数据是否相同
-                    if (!numberCount.Equals(number))
+                    if (!lastNumber.Equals(number))
                     {
                         // The price is rounded to 2 decimals, e.g. 8 × "000.550" = 4.4.
                         double priceSum = Math.Round(moneyPrice * Double.Parse(number),2);
                         showReading(arr[2].Substring(1), priceSum.ToString() + "元");
 
-                        numberCount = number;
+                        lastNumber = number;
                     }
                 }
                 else
                 {
                     showReading(numberView, numberView);
-                    numberCount = "0";
+                    lastNumber = "0";
                 }
             }
             else if(SystemSettings.Default.SystemSetting_Type == 1)
@@ -143,18 +143,18 @@ namespace Ixdetia.page
                     String number = comReadDataStr.Substring(5, 7);
 
                     //比较和上次这次读取的数据是否相同
-                    if (!numberCount.Equals(number))
+                    if (!lastNumber.Equals(number))
                     {
                         double priceSum = Math.Round(moneyPrice * Double.Parse(number), 2);
                         showReading(number + "Kg", priceSum.ToString() + "元");
 
-                        numberCount = number;
+                        lastNumber = number;
                     }
                 }
                 else
                 {
                     showReading(numberView, numberView);
-                    numberCount = "0";
+                    lastNumber = "0";
                 }
             }
         }
@@ -170,7 +170,7 @@ namespace Ixdetia.page
                 if (aTimer != null)
                 {
                     numberLable.Text = number;
-                    tempNumberLabel.Text = price;
+                    priceLabel.Text = price;
                 }
             });
         }
@@ -244,7 +244,7 @@ namespace Ixdetia.page
             this.panel2 = new Panel();
             this.numberLable = new Label();
             this.panel3 = new Panel();
-            this.tempNumberLabel = new Label();
+            this.priceLabel = new Label();
             this.ElectronicScaleCOM = new SerialPort(this.components);
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
@@ -293,23 +293,23 @@ namespace Ixdetia.page
             // 
             // panel3
             // 
-            this.panel3.Controls.Add(this.tempNumberLabel);
+            this.panel3.Controls.Add(this.priceLabel);
             this.panel3.Dock = DockStyle.Fill;
             this.panel3.Location = new Point(0, 189);
             this.panel3.Name = "panel3";
             this.panel3.Size = new Size(416, 95);
             this.panel3.TabIndex = 2;
             // 
-            // tempNumberLabel
+            // priceLabel
             // 
-            this.tempNumberLabel.Dock = DockStyle.Fill;
-            this.tempNumberLabel.Font = new Font("宋体", 27.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-            this.tempNumberLabel.Location = new Point(0, 0);
-            this.tempNumberLabel.Name = "tempNumberLabel";
-            this.tempNumberLabel.Size = new Size(416, 95);
-            this.tempNumberLabel.TabIndex = 0;
-            this.tempNumberLabel.Text = "***.***";
-            this.tempNumberLabel.TextAlign = ContentAlignment.MiddleCenter;
+            this.priceLabel.Dock = DockStyle.Fill;
+            this.priceLabel.Font = new Font("宋体", 27.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.priceLabel.Location = new Point(0, 0);
+            this.priceLabel.Name = "priceLabel";
+            this.priceLabel.Size = new Size(416, 95);
+            this.priceLabel.TabIndex = 0;
+            this.priceLabel.Text = "***.***";
+            this.priceLabel.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // ElectronicScaleCOM
             // 
