@@ -83,14 +83,14 @@ namespace Ixdetia.page
             ndgv.responseHandler += delegate (string url, string urlRearParamLink, Form form)
             {
                 string str = RequestUtiles.getReques(url + "?limit=" + ndgv.limit + "&offset=" + ndgv.offset + urlRearParamLink, form);
-                ListOrderDetails statusType = JsonConvert.DeserializeObject<ListOrderDetails>(str);
-                if (statusType.code == ResponseParam.responSesucceed)
+                ListOrderDetails listOrderDetails = JsonConvert.DeserializeObject<ListOrderDetails>(str);
+                if (listOrderDetails.code == ResponseParam.responSesucceed)
                 {
-                    ndgv.modifyDGVData(statusType.rows, statusType.total);
+                    ndgv.modifyDGVData(listOrderDetails.rows, listOrderDetails.total);
                 }
                 else
                 {
-                    MessageBox.Show(statusType.msg);
+                    MessageBox.Show(listOrderDetails.msg);
                 }
             };
 

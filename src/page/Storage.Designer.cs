@@ -45,7 +45,7 @@ namespace Ixdetia.page
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "云帆收银系统 | 入库信息";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.HelpForm_Load);
+            this.Load += new System.EventHandler(this.Storage_Load);
             this.SizeChanged += new System.EventHandler(this.controlAuto_SizeChanged);
             this.ResumeLayout(false);
 

@@ -19,7 +19,7 @@ namespace Ixdetia.page
             InitializeComponent();
         }
 
-        private void HelpForm_Load(object sender, EventArgs e)
+        private void Storage_Load(object sender, EventArgs e)
         {
             table();
         }
@@ -67,18 +67,18 @@ namespace Ixdetia.page
             {
                 Panel PanelStore = new Panel();
                
-                TextBox businessbox = new TextBox();
-                businessbox.BorderStyle = BorderStyle.None;
-                businessbox.Width = 110;
-                businessbox.Dock = DockStyle.Bottom;
+                TextBox strCommonTextBox = new TextBox();
+                strCommonTextBox.BorderStyle = BorderStyle.None;
+                strCommonTextBox.Width = 110;
+                strCommonTextBox.Dock = DockStyle.Bottom;
               
-                businessbox.Name = "strCommon";
+                strCommonTextBox.Name = "strCommon";
                 
-                businessbox.SizeChanged += delegate (object sender, EventArgs e)
+                strCommonTextBox.SizeChanged += delegate (object sender, EventArgs e)
                 {
                     // Parent.Height is an int, so the division already truncates: a parent of 22
                     // or 23 pixels both give an 11 point font.
-                    businessbox.Font = new Font("宋体", businessbox.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+                    strCommonTextBox.Font = new Font("宋体", strCommonTextBox.Parent.Height / 2, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
                 };
 
                 PanelStore.Dock = DockStyle.Fill;
@@ -86,9 +86,9 @@ namespace Ixdetia.page
                 PanelStore.Controls.Add(GeneralControlUtiles.getLabelPanel(
                     new Point(10, 13),
                     new Size(160, 22),
-                    "dads",
+                    "strCommonLabel",
                     "订单号/商品名称/员工姓名",
-                    businessbox,
+                    strCommonTextBox,
                     true
                     ));
                 // Button positions use the form's Width at the time the panel is built.
@@ -100,7 +100,7 @@ namespace Ixdetia.page
                 {
                     // Replaces the whole request tail, store filter included. Search text abc with
                     // store 5 gives "&storesId=5&strCommon=abc".
-                    string urlRearParamLink = "&storesId=" + storiesId + "&strCommon=" + Uri.EscapeDataString(businessbox.Text);
+                    string urlRearParamLink = "&storesId=" + storiesId + "&strCommon=" + Uri.EscapeDataString(strCommonTextBox.Text);
                     ndgv.urlRearParamLink = urlRearParamLink;
                     // A new search starts at the first page.
                     ndgv.offset = ndgv.currentPage = 0;
@@ -109,7 +109,7 @@ namespace Ixdetia.page
                 };
 
                 PanelStore.Controls.Add(queryButton);
-                Button deleteButton = GeneralControlUtiles.getCustomyButton(
+                Button addButton = GeneralControlUtiles.getCustomyButton(
                     "addBnt",
                        "增加",
                     new Point(Width - 100, 30),
@@ -117,16 +117,16 @@ namespace Ixdetia.page
                     new Size(72, 28)
                     );
 
-                deleteButton.Click += delegate (object sender, EventArgs e)
+                addButton.Click += delegate (object sender, EventArgs e)
                 {
                     // The new form takes this form's Owner rather than this form, because this
                     // form closes right after.
-                    AddStorage HFI = new AddStorage();
-                    HFI.Owner = Owner;
-                    HFI.Show();
+                    AddStorage addStorage = new AddStorage();
+                    addStorage.Owner = Owner;
+                    addStorage.Show();
                     Close();
                 };
-                PanelStore.Controls.Add(deleteButton);
+                PanelStore.Controls.Add(addButton);
                 panel.Controls.Add(GeneralControlUtiles.getGroupBox(DockStyle.Fill, new Size(100, 100), "", "入库信息", PanelStore));
                 
             };
@@ -144,16 +144,16 @@ namespace Ixdetia.page
                     form
                     );
 
-                ListOrderDetails statusType = JsonConvert.DeserializeObject<ListOrderDetails>(str);
+                ListOrderDetails listOrderDetails = JsonConvert.DeserializeObject<ListOrderDetails>(str);
                 // Only code 200 refreshes the grid. Any other code shows msg and leaves the
                 // current rows in place.
-                if (statusType.code == ResponseParam.responSesucceed)
+                if (listOrderDetails.code == ResponseParam.responSesucceed)
                 {
-                    ndgv.modifyDGVData(statusType.rows, statusType.total);
+                    ndgv.modifyDGVData(listOrderDetails.rows, listOrderDetails.total);
                 }
                 else
                 {
-                    MessageBox.Show(statusType.msg);
+                    MessageBox.Show(listOrderDetails.msg);
                 }
             };
 
@@ -185,12 +185,12 @@ namespace Ixdetia.page
                 { 
                     if (e.RowIndex >= 0)
                     {
-                        int InitWidthIndex = ndgv.getCellIndex("id");
+                        int idIndex = ndgv.getCellIndex("id");
                         DataGridViewRow dataGridViewRow = ndgv.dataGV.Rows[e.RowIndex];
                         // The id comes from the hidden id column, and the row itself carries the
                         // header data. ShowDialog(this) blocks this form until the details close.
                         StorageDetails SD = new StorageDetails(
-                            ndgv.dataGV.Rows[e.RowIndex].Cells[InitWidthIndex].Value.ToString(),
+                            ndgv.dataGV.Rows[e.RowIndex].Cells[idIndex].Value.ToString(),
                             dataGridViewRow
                             );
                         SD.ShowDialog(this);

@@ -241,15 +241,15 @@ namespace Ixdetia.page
                 {
                     if (imagesStr.IndexOf("@") < 0)
                     {
-                        Label images2= new Label();
-                        images2.AutoSize = true;
-                        images2.Location = new System.Drawing.Point(75, 70);
-                        images2.Name = "images";
-                        images2.Size = new System.Drawing.Size(0, 12);
-                        images2.TabIndex = 17;
-                        images2.Text = "图片1";
-                        images2.ForeColor = System.Drawing.Color.Blue;
-                        images2.Click += delegate (object sender, EventArgs e)
+                        Label imageLink= new Label();
+                        imageLink.AutoSize = true;
+                        imageLink.Location = new System.Drawing.Point(75, 70);
+                        imageLink.Name = "images";
+                        imageLink.Size = new System.Drawing.Size(0, 12);
+                        imageLink.TabIndex = 17;
+                        imageLink.Text = "图片1";
+                        imageLink.ForeColor = System.Drawing.Color.Blue;
+                        imageLink.Click += delegate (object sender, EventArgs e)
                         {
                             // The image is downloaded again on every click, synchronously on the
                             // UI thread, and the response is closed once the viewer holds its
@@ -261,7 +261,7 @@ namespace Ixdetia.page
                                 ISF.Show();
                             }
                         };
-                        PanelDJ.Controls.Add(images2);
+                        PanelDJ.Controls.Add(imageLink);
                     }else
                     {
                         string[] sArray = imagesStr.Split(new char[] { '@' }, StringSplitOptions.RemoveEmptyEntries);
@@ -270,17 +270,17 @@ namespace Ixdetia.page
                             // Capturing the shared loop variable i would leave every handler with
                             // its final value, sArray.Length.
                             string imageUrl = sArray[i];
-                            Label images2 = new Label();
-                            images2.AutoSize = true;
+                            Label imageLink = new Label();
+                            imageLink.AutoSize = true;
                             // Each link starts 50 pixels further right, so the links stand side
                             // by side: the third one (i = 2) starts at x = 175.
-                            images2.Location = new System.Drawing.Point(75+(50*i), 70);
-                            images2.Name = "images";
-                            images2.Size = new System.Drawing.Size(0, 10);
-                            images2.TabIndex = 17;
-                            images2.Text = "图片"+(i+1);
-                            images2.ForeColor = System.Drawing.Color.Blue;
-                            images2.Click += delegate (object sender, EventArgs e)
+                            imageLink.Location = new System.Drawing.Point(75+(50*i), 70);
+                            imageLink.Name = "images";
+                            imageLink.Size = new System.Drawing.Size(0, 10);
+                            imageLink.TabIndex = 17;
+                            imageLink.Text = "图片"+(i+1);
+                            imageLink.ForeColor = System.Drawing.Color.Blue;
+                            imageLink.Click += delegate (object sender, EventArgs e)
                             {
                                 using (WebResponse response = WebRequest.Create(imageUrl).GetResponse())
                                 {
@@ -289,7 +289,7 @@ namespace Ixdetia.page
                                     ISF.Show();
                                 }
                             };
-                            PanelDJ.Controls.Add(images2);
+                            PanelDJ.Controls.Add(imageLink);
                         }
                     }
                   
@@ -319,15 +319,15 @@ namespace Ixdetia.page
                     form
                     );
 
-                ListOrderDetails statusType = JsonConvert.DeserializeObject<ListOrderDetails>(str);
+                ListOrderDetails listOrderDetails = JsonConvert.DeserializeObject<ListOrderDetails>(str);
                 // Only responseIoException is treated as a failure here. Any other code, 200 or
                 // not, goes on to fill the grid with rows and total.
-                if (statusType.code == ResponseParam.responseIoException)
+                if (listOrderDetails.code == ResponseParam.responseIoException)
                 {
-                    MessageBox.Show(statusType.msg);
+                    MessageBox.Show(listOrderDetails.msg);
                     return;
                 }
-                ndgv.modifyDGVData(statusType.rows, statusType.total);
+                ndgv.modifyDGVData(listOrderDetails.rows, listOrderDetails.total);
             };
 
             ndgv.actionFormatter += delegate (DataGridViewRowCollection rows)
